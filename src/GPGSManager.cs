@@ -1,7 +1,8 @@
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 
 /// <summary>
-/// Survives scene loads; the score and leaderboard calls are static and do nothing here.
+/// Survives scene loads; the static calls report a score to the leaderboard and show the board.
 /// </summary>
 public class GPGSManager : MonoBehaviour {
 
@@ -18,9 +19,12 @@ public class GPGSManager : MonoBehaviour {
 
 	public static void SubmitScore(int score)
 	{
+		Social.ReportScore(score, leaderboardID, success => { });
 	}
 
 	public static void ShowLeaderboard()
 	{
+		SubmitScore(PlayerPrefs.GetInt("TotalScoreLB",0));
+		Social.ShowLeaderboardUI();
 	}
 }
