@@ -154,7 +154,7 @@ public static class Host
 	/// </summary>
 	private static void Wire(GameObject root, string name, Action call)
 	{
-		GameObject target = root.GetComponentsInChildren<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name) ?? Child(root, name);
+		GameObject target = root.Tree().FirstOrDefault(g => g.name == name) ?? Child(root, name);
 		Button button = target.GetComponent<Button>() ?? target.AddComponent<Button>();
 		PlaySound click = target.AddComponent<PlaySound>();
 		click.sound = new AudioClip { name = "click" };
