@@ -242,13 +242,13 @@ public class LevelClearScreen : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Level key names are built by hand here, so they must match the Level.Prefix format.
+	/// Locks levels 2 onward again and clears every cleared flag, under the keys that Level reads.
 	/// </summary>
 	public void ResetAll()
 	{
 		for (int i = 1; i <= LevelManager.LEVELSLIMIT; i++)
 		{
-			string lvlname = "Level"+i.ToString();
+			string lvlname = Level.Prefix+i.ToString();
 			
 			if (i > 1)
 				PlayerPrefs.SetInt(lvlname+"_Locked",1);
