@@ -20,7 +20,7 @@ public class PlayerController : MonoBehaviour {
 		int Y = PlayerPrefs.GetInt("CY",0);
 
 		// The calibration is stored in tenths as ints, so "CX" = 3 means 0.3.
-		calibrateVector = new Vector2((float)X/(float)10, (float)Y/(float)10);
+		calibrateVector = new Vector2((float)X/10, (float)Y/10);
 	}
 
 	private void Update()
@@ -39,14 +39,14 @@ public class PlayerController : MonoBehaviour {
 			int X = (int)(Input.acceleration.x * 10);
 			int Y = (int)(Input.acceleration.y * 10);
 
-			gravity = new Vector2((float)X/(float)10, (float)Y/(float)10);
+			gravity = new Vector2((float)X/10, (float)Y/10);
 			gravity-=calibrateVector;
 
 			// The calibrated tilt is scaled by 12, so a 0.5 tilt gives a gravity of 6.
 			X = (int)( (gravity.x * 10 )* 12 );
 			Y = (int)( (gravity.y * 10 )* 12 );
 
-			Physics2D.gravity = new Vector2((float)X/(float)10, (float)Y/(float)10);
+			Physics2D.gravity = new Vector2((float)X/10, (float)Y/10);
 		}
 	}
 
@@ -58,7 +58,7 @@ public class PlayerController : MonoBehaviour {
 		int X = (int)(calibrateVector.x * 10);
 		int Y = (int)(calibrateVector.y * 10);
 
-		calibrateVector = new Vector2((float)X/(float)10, (float)Y/(float)10);
+		calibrateVector = new Vector2((float)X/10, (float)Y/10);
 		Debug.Log("Calibrated:"+calibrateVector);
 		PlayerPrefs.SetInt("CX",X);
 		PlayerPrefs.SetInt("CY",Y);
