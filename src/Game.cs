@@ -17,7 +17,6 @@ public class Game : MonoBehaviour {
 
 	private void Start()
 	{
-		instance = null;
 		instance = this;
 		
 		// Resets the time scale in case the previous scene ended while paused at timeScale 0.
