@@ -55,9 +55,9 @@ public class Maze : MonoBehaviour {
 		
 		// GetComponentsInChildren skips inactive objects by default, so bonuses must start active
 		// in the prefab to be found and hidden.
-		TimeBonus[] TimeBonusCount = transform.GetComponentsInChildren<TimeBonus>();
+		TimeBonus[] bonuses = transform.GetComponentsInChildren<TimeBonus>();
 
-		foreach (TimeBonus item in TimeBonusCount)
+		foreach (TimeBonus item in bonuses)
 		{
 			timebouns.Add(item);
 			item.Hide();
